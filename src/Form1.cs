@@ -787,7 +787,7 @@ namespace VLAN_SET
 
                         if (UtilParam.IS_24_DEV)
                         {
-                            if (i >= UtilParam.NET_QTY)
+                            if (i >= UtilParam.T1_QTY)
                             {
                                 this.Invoke(new EventHandler(delegate
                                 {
