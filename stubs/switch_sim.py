@@ -53,6 +53,10 @@ class Switch:
                                firmware=self.firmware), f)
             os.replace(tmp, self.args.state)
 
+    def crc(self, body):
+        c = crc16(body)
+        return bytes([c[0] ^ 0xFF, c[1]]) if self.args.bad_crc else c
+
     def frame_len(self, buf):
         """Length of the request at the start of buf, or None when the command is unknown."""
         op, cmd = buf[2], buf[3]
@@ -74,7 +78,7 @@ class Switch:
             body += self.args.version.encode()[:4].ljust(4, b'\0')
             body += bytes.fromhex(self.args.version_bytes)[:4].ljust(4, b'\0')
             body += bytes([self.args.t1, self.args.net])
-            return bytes(body) + crc16(body) + b'\x45\x2E'
+            return bytes(body) + self.crc(body) + b'\x45\x2E'
         if cmd == 0x11:
             if op == 0x57:
                 self.slave_id = req[4]
@@ -85,7 +89,7 @@ class Switch:
             body += p['pvid'].to_bytes(2, 'big') + p['untag'].to_bytes(2, 'big')
             for t in p['tags']:
                 body += t.to_bytes(2, 'big')
-            return bytes(body) + crc16(body) + b'\x45\x2E'
+            return bytes(body) + self.crc(body) + b'\x45\x2E'
         if cmd == 0x0A:
             n = req[4]
             ok = crc16(req[:77]) == req[77:79] and n < self.ports
@@ -164,6 +168,7 @@ def main():
     ap.add_argument('--iso-channels', type=int, default=0, help='configurable isolation channels (0: all)')
     ap.add_argument('--package-size', type=int, default=128)
     ap.add_argument('--sum-offset', type=int, default=0, help='added to the firmware byte total it reports')
+    ap.add_argument('--bad-crc', action='store_true', help='send replies with a wrong CRC')
     ap.add_argument('--state')
     args = ap.parse_args()
 

@@ -10,13 +10,11 @@ namespace VLAN_SET.Frm
     /// </summary>
     public class Debug_Rec_Show_Frm : Form
     {
-        private Form1 form_parent_;//父窗体
         private RichTextBox rtb_rec;
         private Timer timer_show;
 
         public Debug_Rec_Show_Frm(Form1 form_parent)
         {
-            form_parent_ = form_parent;
             this.Text = "调试记录";
             this.Size = new Size(800, 450);
             this.StartPosition = FormStartPosition.CenterScreen;

@@ -27,27 +27,8 @@ namespace VLAN_SET.Frm
             this.MinimizeBox = false;
             this.StartPosition = FormStartPosition.CenterParent;
 
-            Label lb_speed = new Label();
-            lb_speed.Text = "速率：";
-            lb_speed.Location = new Point(20, 22);
-            lb_speed.Size = new Size(60, 20);
-            this.Controls.Add(lb_speed);
-            cm_speed = new ComboBox();
-            cm_speed.DropDownStyle = ComboBoxStyle.DropDownList;
-            cm_speed.Items.AddRange(new object[] { "百兆", "千兆" });
-            cm_speed.Location = new Point(90, 18);
-            this.Controls.Add(cm_speed);
-
-            Label lb_slave = new Label();
-            lb_slave.Text = "主从：";
-            lb_slave.Location = new Point(20, 57);
-            lb_slave.Size = new Size(60, 20);
-            this.Controls.Add(lb_slave);
-            cm_slave = new ComboBox();
-            cm_slave.DropDownStyle = ComboBoxStyle.DropDownList;
-            cm_slave.Items.AddRange(new object[] { "Slave", "Master", "Auto" });
-            cm_slave.Location = new Point(90, 53);
-            this.Controls.Add(cm_slave);
+            cm_speed = add_row("速率：", 18, new object[] { "百兆", "千兆" });
+            cm_slave = add_row("主从：", 53, new object[] { "Slave", "Master", "Auto" });
 
             btn_save = new Button();
             btn_save.Text = "保存";
@@ -58,6 +39,21 @@ namespace VLAN_SET.Frm
             entity.Info_Set info = form_parent.Info_Set_arr[port_index];
             cm_speed.SelectedIndex = info.speed == 2 ? 1 : 0;
             cm_slave.SelectedIndex = info.ms_status <= 2 ? info.ms_status : 0;
+        }
+
+        private ComboBox add_row(string text, int top, object[] items)
+        {
+            Label lb_row = new Label();
+            lb_row.Text = text;
+            lb_row.Location = new Point(20, top + 4);
+            lb_row.Size = new Size(60, 20);
+            this.Controls.Add(lb_row);
+            ComboBox cm_row = new ComboBox();
+            cm_row.DropDownStyle = ComboBoxStyle.DropDownList;
+            cm_row.Items.AddRange(items);
+            cm_row.Location = new Point(90, top);
+            this.Controls.Add(cm_row);
+            return cm_row;
         }
 
         private void btn_save_Click(object sender, EventArgs e)

@@ -82,6 +82,19 @@ namespace VLAN_SET.Tests
         }
 
         [Fact]
+        public void Read_ReplyWithWrongCrc_ShowsCrcError()
+        {
+            sim = new Sim("--bad-crc");
+            Open();
+            Ui.Get<ComboBox>(form, "cm_serialport").Text = sim.Port;
+            Ui.Click(form, "btn_con");
+            Ui.Pump(() => UtilParam.is_working == 0, 10000, 200);
+            Ui.Click(form, "btn_get_info");
+            Ui.WaitStatus(form, "CRC校验失败.");
+            Assert.All(Ui.Get<Panel[]>(form, "panels_arr"), p => Assert.False(p.Visible));
+        }
+
+        [Fact]
         public void Read_SwitchStopped_TimesOut()
         {
             Connect();
