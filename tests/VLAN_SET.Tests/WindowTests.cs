@@ -32,7 +32,7 @@ namespace VLAN_SET.Tests
             sim = new Sim();
             // The program's own build, beside its config with the binding redirects.
             string bin = AppDomain.CurrentDomain.BaseDirectory;
-            string exe = Path.Combine(Sim.Root, "src", bin.Substring(bin.IndexOf("/bin/") + 1), "VLAN_SET.exe");
+            string exe = Path.Combine(Sim.Root, "src", bin.Substring(Path.Combine(Sim.Root, "tests", "VLAN_SET.Tests").Length + 1), "VLAN_SET.exe");
             string cfg = Path.Combine(Path.GetDirectoryName(exe), "syscfg.txt");
             File.WriteAllText(cfg, "upg_file_url:/tmp/b.bin\ncm_serialport:" + sim.Port);
             var proc = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false });
