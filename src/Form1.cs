@@ -3185,7 +3185,7 @@ namespace VLAN_SET
             upg_Frm.ShowDialog();
         }
 
-        private void Button_iso_temp_Click(object sender, EventArgs e)
+        public void Button_iso_temp_Click(object sender, EventArgs e)
         {
             try
             {
