@@ -343,6 +343,7 @@ namespace VLAN_SET
                 }
                 catch (Exception ex)
                 {
+                    Thread.Sleep(1);
                 }
 
 
@@ -688,7 +689,8 @@ namespace VLAN_SET
                 {
                     for (int i = 0; i < save_Info_set_list.Count; i++)
                     {
-                        int T_o = get_vlan_info(save_Info_set_list[i].update_index);
+                        int port_index = save_Info_set_list[i].update_index;
+                        int T_o = get_vlan_info(port_index);
                         if (T_o == 0)
                         {
                             for (int j = 0; j < panels_arr.Length; j++)
@@ -699,7 +701,7 @@ namespace VLAN_SET
                                 this.Invoke(new EventHandler(delegate
                                 {
                                     panels_arr[j].Visible = false;
-                                    p_speed_slave_arr[i].Visible = false;
+                                    p_speed_slave_arr[port_index].Visible = false;
                                 }));
                             }
                             UtilParam.is_working = 0;
@@ -711,23 +713,23 @@ namespace VLAN_SET
                         // just read.
                         this.Invoke(new EventHandler(delegate
                         {
-                            vlan_mode_SelectionChangeCommitted(vlanMode_comboBoxes_arr[i], null);
-                            panels_arr[i].Visible = true;
+                            vlan_mode_SelectionChangeCommitted(vlanMode_comboBoxes_arr[port_index], null);
+                            panels_arr[port_index].Visible = true;
                         }));
 
                         this.Invoke(new EventHandler(delegate
                         {
-                            buttons_iso[i].Visible = false;
+                            buttons_iso[port_index].Visible = false;
                         }));
 
 
                         if (UtilParam.IS_24_DEV)
                         {
-                            if (i >= UtilParam.T1_QTY)
+                            if (port_index >= UtilParam.T1_QTY)
                             {
                                 this.Invoke(new EventHandler(delegate
                                 {
-                                    p_speed_slave_arr[i].Visible = true;
+                                    p_speed_slave_arr[port_index].Visible = true;
                                 }));
                             }
                         }
@@ -1337,6 +1339,18 @@ namespace VLAN_SET
         }
 
         /// <summary>
+        /// Restores ports 0 to last_index after btn_save_Click stops on an invalid value, so the
+        /// next save compares against the values read from the device again.
+        /// </summary>
+        public void recovery_data_to(int last_index)
+        {
+            for (int i = 0; i <= last_index; i++)
+            {
+                recovery_data(i);
+            }
+        }
+
+        /// <summary>
         /// Writes one port's settings from info_Set. Returns 1 on success and 0 on failure. On
         /// every failure path Info_Set_arr[port_index] is restored from Info_Set_Old_arr, which
         /// btn_save_Click must fill first.
@@ -1869,7 +1883,6 @@ namespace VLAN_SET
         {
             try
             {
-                mode_ = 0;
                 if (UtilParam.CONSTATUS == 0)
                 {
                     write_lb_status_delegate("连接未打开.", System.Drawing.Color.Red);
@@ -2315,6 +2328,7 @@ namespace VLAN_SET
                             if (int_16val > 4096)
                             {
                                 write_lb_status_delegate("CH" + (i + 1) + " PVid赋值错误,取值范围(0~4096).", System.Drawing.Color.Red);
+                                recovery_data_to(i);
                                 return;
                             }
                             Info_Set_arr[i].vlan_id[0] = (byte)(int_16val >> 8);
@@ -2323,6 +2337,7 @@ namespace VLAN_SET
                         catch (Exception ex)
                         {
                             write_lb_status_delegate("CH" + (i + 1) + " PVid赋值错误或超出范围,取值范围(0~4096).", System.Drawing.Color.Red);
+                            recovery_data_to(i);
                             return;
                         }
 
@@ -2333,6 +2348,7 @@ namespace VLAN_SET
                             if (int_16val > 4096)
                             {
                                 write_lb_status_delegate("CH" + (i + 1) + " Vlan Untag赋值错误,取值范围(0~4096).", System.Drawing.Color.Red);
+                                recovery_data_to(i);
                                 return;
                             }
                             Info_Set_arr[i].vlan_untag[0] = (byte)(int_16val >> 8);
@@ -2341,6 +2357,7 @@ namespace VLAN_SET
                         catch (Exception ex)
                         {
                             write_lb_status_delegate("CH" + (i + 1) + " Vlan Untag赋值错误或超出范围,取值范围(0~4096).", System.Drawing.Color.Red);
+                            recovery_data_to(i);
                             return;
                         }
 
@@ -2362,12 +2379,14 @@ namespace VLAN_SET
                                 if (int_16val > 4096)
                                 {
                                     write_lb_status_delegate("CH" + (i + 1) + " Vlan tag赋值错误,取值范围(0~4096).", System.Drawing.Color.Red);
+                                    recovery_data_to(i);
                                     return;
                                 }
 
                                 if ((j * 2) > (Info_Set_arr[i].vlan_tag.Length - 1))
                                 {
                                     write_lb_status_delegate("CH" + (i + 1) + " Vlan tag赋值错误,超出最大组数.", System.Drawing.Color.Red);
+                                    recovery_data_to(i);
                                     return;
                                 }
                                 Info_Set_arr[i].vlan_tag[j * 2] = (byte)(int_16val >> 8);
@@ -2378,6 +2397,7 @@ namespace VLAN_SET
                                     if (item == int_16val)
                                     {
                                         write_lb_status_delegate("CH" + (i + 1) + " Vlan tag赋值错误,值不能重复.", System.Drawing.Color.Red);
+                                        recovery_data_to(i);
                                         return;
                                     }
                                 }
@@ -2387,6 +2407,7 @@ namespace VLAN_SET
                             catch (Exception ex)
                             {
                                 write_lb_status_delegate("CH" + (i + 1) + " Vlan tag赋值错误或超出范围,取值范围(0~4096).", System.Drawing.Color.Red);
+                                recovery_data_to(i);
                                 return;
                             }
 

@@ -12,10 +12,10 @@ namespace VLAN_SET
     {
         private IList<string> btlist3 = new List<string>();
         private IList<string> btlist4 = new List<string>();
-        private string cm_p_set_t;
-        private string cm_databit_set_t;
-        private string cm_stopbit_set_t;
-        private int bord_seri = 0;
+        private string cm_p_set_t = UtilParam.CUR_PARITY;
+        private string cm_databit_set_t = UtilParam.CUR_DATABITS;
+        private string cm_stopbit_set_t = UtilParam.CUR_STOPBITS;
+        private int bord_seri = UtilParam.CUR_BAUD;
         private int count_baud = -1;//用于调整下一个使用的波特率的
         private byte[] binchar;
 
@@ -164,8 +164,8 @@ namespace VLAN_SET
                
                 Invoke(new Action(delegate
                 {
-                    lb_upg_statu.Text = "正在连接设备...";
-                    lb_upg_statu.ForeColor = System.Drawing.Color.Green;
+                    lb_upg_statu.Text = "连接异常" + ee.Message;
+                    lb_upg_statu.ForeColor = System.Drawing.Color.Red;
 
                 }));
             }
@@ -199,10 +199,10 @@ namespace VLAN_SET
                             {
                                 byte[] temp = new byte[usb_recv_len];
                                 UtilParam.serialPort.Read(temp, 0, usb_recv_len);
-                                for (int i = 0; i < usb_recv_len; i++)
+                                for (int i = 0; i < usb_recv_len && i < back_data.Length; i++)
                                 {
                                     // back_data keeps the raw reply for the sum step, which reads
-                                    // bytes 4-7. It holds 60 bytes.
+                                    // bytes 4-7. It holds the first 60 bytes.
                                     back_data[i] = temp[i];
                                 }
 

@@ -168,6 +168,22 @@ namespace VLAN_SET.Tests
             Assert.All(sim.State.ports, p => Assert.Equal(0, p.type));
         }
 
+        [Fact]
+        public void Save_BadValueFixed_NextSaveWritesTheChangedPort()
+        {
+            Connect();
+            Ui.Get<ComboBox[]>(form, "vlanMode_comboBoxes_arr")[1].SelectedIndex = 1;
+            Boxes("pvid_textBoxes_arr")[1].Text = "100";
+            Boxes("vlan_tag_textBoxes_arr")[1].Text = "5000";
+            Ui.Click(form, "btn_save");
+            Assert.Equal("CH2 Vlan tag赋值错误,取值范围(0~4096).", Ui.Status(form));
+            Boxes("vlan_tag_textBoxes_arr")[1].Text = "";
+            Ui.Click(form, "btn_save");
+            Ui.WaitStatus(form, "设置完成.");
+            Assert.Equal(1, sim.State.ports[1].type);
+            Assert.Equal(100, sim.State.ports[1].pvid);
+        }
+
         [Theory]
         [InlineData("9", "保存完成.", 9)]
         [InlineData("300", "设置从站ID值错误，请检查.", 1)]
