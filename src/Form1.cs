@@ -149,12 +149,12 @@ namespace VLAN_SET
             lb_model.Text = "...";
             lb_version.Text = "...";
             lb_slaveId.Text = "...";
-            string[] ports002 = System.IO.Ports.SerialPort.GetPortNames();
-            foreach (string item in ports002)//列出所有可用的串口
+            string[] ports = System.IO.Ports.SerialPort.GetPortNames();
+            foreach (string item in ports)//列出所有可用的串口
             {
                 cm_serialport.Items.Add(item);
             }
-            if (ports002.Length != 0)
+            if (ports.Length != 0)
             {
                 if (cm_serialport.Items.Count > 0)
                 {
@@ -166,12 +166,12 @@ namespace VLAN_SET
                 cm_serialport.Text = "";
             }
 
-            string txturlfiler = UtilParam.Local_Connection_Information_Folder_URL;
-            if (!File.Exists(txturlfiler))
+            string cfg_file_url = UtilParam.Local_Connection_Information_Folder_URL;
+            if (!File.Exists(cfg_file_url))
             {
                 // When no file exists an empty one is created, so the reader below has one to
                 // open. An empty file leaves syscfg_str empty.
-                FileStream fs1 = new FileStream(txturlfiler, FileMode.Create, FileAccess.Write);
+                FileStream fs1 = new FileStream(cfg_file_url, FileMode.Create, FileAccess.Write);
                 StreamWriter sw = new StreamWriter(fs1);
                 fs1.Flush();
                 fs1.Close();
@@ -182,7 +182,7 @@ namespace VLAN_SET
             StreamReader sr = null;
             try
             {
-                sr = new StreamReader(txturlfiler, Encoding.UTF8);
+                sr = new StreamReader(cfg_file_url, Encoding.UTF8);
                 string line;
                 while ((line = sr.ReadLine()) != null)
                 {
@@ -225,25 +225,25 @@ namespace VLAN_SET
                     }
                     if (cm_serialport != null)
                     {
-                        ports002 = System.IO.Ports.SerialPort.GetPortNames();
-                        int ii3 = 0;
+                        ports = System.IO.Ports.SerialPort.GetPortNames();
+                        int port_no = 0;
                         int current_selectindex = 0;
                         cm_serialport.Items.Clear();
-                        foreach (string item in ports002)//列出所有可用的串口
+                        foreach (string item in ports)//列出所有可用的串口
                         {
-                            // ii3 counts from 1, so current_selectindex is one above the list
+                            // port_no counts from 1, so current_selectindex is one above the list
                             // index, and 0 means the saved port is not present. With COM1 and COM3
                             // listed and COM3 saved, it is 2 and SelectedIndex becomes 1. A
                             // missing port gives -1, which leaves nothing selected.
-                            ii3++;
+                            port_no++;
                             cm_serialport.Items.Add(item);
                             if (item.Equals(comboboxserialportvalue))
                             {
-                                current_selectindex = ii3;
+                                current_selectindex = port_no;
                             }
                         }
 
-                        if (ports002.Length != 0)
+                        if (ports.Length != 0)
                         {
                             cm_serialport.SelectedIndex = current_selectindex - 1;
 
@@ -690,8 +690,8 @@ namespace VLAN_SET
                     for (int i = 0; i < save_Info_set_list.Count; i++)
                     {
                         int port_index = save_Info_set_list[i].update_index;
-                        int T_o = get_vlan_info(port_index);
-                        if (T_o == 0)
+                        int result_flag = get_vlan_info(port_index);
+                        if (result_flag == 0)
                         {
                             for (int j = 0; j < panels_arr.Length; j++)
                             {
@@ -758,8 +758,8 @@ namespace VLAN_SET
                     // the whole read.
                     for (int i = 0; i < (UtilParam.T1_QTY + UtilParam.NET_QTY); i++)
                     {
-                        int T_o = get_vlan_info(i);
-                        if (T_o == 0)
+                        int result_flag = get_vlan_info(i);
+                        if (result_flag == 0)
                         {
                             for (int j = 0; j < panels_arr.Length; j++)
                             {
@@ -2012,12 +2012,12 @@ namespace VLAN_SET
                 }));
 
                 cm_serialport.Items.Clear();
-                string[] ports002 = System.IO.Ports.SerialPort.GetPortNames();
-                foreach (string item in ports002)//列出所有可用的串口
+                string[] ports = System.IO.Ports.SerialPort.GetPortNames();
+                foreach (string item in ports)//列出所有可用的串口
                 {
                     cm_serialport.Items.Add(item);
                 }
-                if (ports002.Length != 0)
+                if (ports.Length != 0)
                 {
                     cm_serialport.SelectedIndex = 0;
 
@@ -2056,8 +2056,8 @@ namespace VLAN_SET
             // and only the failing port's entry is restored, by set_vlan_info.
             for (int i = 0; i < save_Info_set_list.Count; i++)
             {
-                int T_o = set_vlan_info(save_Info_set_list[i].update_index, save_Info_set_list[i]);
-                if (T_o == 0)
+                int result_flag = set_vlan_info(save_Info_set_list[i].update_index, save_Info_set_list[i]);
+                if (result_flag == 0)
                 {
                     write_lb_status_delegate("保存CH" + (save_Info_set_list[i].update_index + 1) + "设置失败.", System.Drawing.Color.Red);
                     UtilParam.is_working = 0;
@@ -2067,8 +2067,8 @@ namespace VLAN_SET
             }
             if (UtilParam.IS_24_DEV)
             {
-                int T_o = set_vlan_info_special();
-                if (T_o == 0)
+                int result_flag = set_vlan_info_special();
+                if (result_flag == 0)
                 {
                     write_lb_status_delegate("设置失败.", System.Drawing.Color.Red);
                     UtilParam.is_working = 0;
@@ -2084,8 +2084,8 @@ namespace VLAN_SET
                 progress_p = 0;
                 while (true)
                 {
-                    T_o = set_vlan_info_special_progress();
-                    if (T_o == 0)
+                    result_flag = set_vlan_info_special_progress();
+                    if (result_flag == 0)
                     {
                         write_lb_status_delegate("设置失败.", System.Drawing.Color.Red);
                         UtilParam.is_working = 0;
@@ -2298,8 +2298,8 @@ namespace VLAN_SET
                 }
                 else
                 {
-                    int TEST_QTY = (UtilParam.NET_QTY + UtilParam.T1_QTY);
-                    for (int i = 0; i < TEST_QTY; i++)
+                    int port_qty = (UtilParam.NET_QTY + UtilParam.T1_QTY);
+                    for (int i = 0; i < port_qty; i++)
                     {
                         // The snapshot must be taken before the text boxes are parsed into
                         // Info_Set_arr. Both the comparison below and recovery_data depend on it
@@ -2485,8 +2485,8 @@ namespace VLAN_SET
 
                 write_lb_status_delegate("", System.Drawing.Color.Blue);
                 UtilParam.is_working = 1;
-                Thread thread_00 = new Thread(new ThreadStart(set_info_m));
-                thread_00.Start();
+                Thread save_thread = new Thread(new ThreadStart(set_info_m));
+                save_thread.Start();
             }
             catch (Exception)
             {
@@ -2505,22 +2505,22 @@ namespace VLAN_SET
             {
                 byte setVal = 0;
                 //获取要设置的值
-                bool get_err = false;
+                bool get_ok = false;
                 this.Invoke(new EventHandler(delegate
                 {
                     try
                     {
-                        // get_err is true when the parse succeeded. Convert.ToByte rejects text
+                        // get_ok is true when the parse succeeded. Convert.ToByte rejects text
                         // outside 0–255, such as "256" or "...".
                         setVal = Convert.ToByte(txt_slaveId.Text);
-                        get_err = true;
+                        get_ok = true;
                     }
                     catch (Exception)
                     {
-                        get_err = false;
+                        get_ok = false;
                     }
                 }));
-                if (!get_err)
+                if (!get_ok)
                 {
                     UtilParam.is_working = 0;
                     write_lb_status_delegate("设置从站ID值错误，请检查.", System.Drawing.Color.Red);
@@ -2559,20 +2559,20 @@ namespace VLAN_SET
             {
                 byte setVal = 0;
                 //获取要设置的值
-                bool get_err = false;
+                bool get_ok = false;
                 this.Invoke(new EventHandler(delegate
                 {
                     try
                     {
                         setVal = Convert.ToByte(txt_slaveId.Text);
-                        get_err = true;
+                        get_ok = true;
                     }
                     catch (Exception)
                     {
-                        get_err = false;
+                        get_ok = false;
                     }
                 }));
-                if (!get_err)
+                if (!get_ok)
                 {
                     write_lb_status_delegate("设置从站ID值错误，请检查.", System.Drawing.Color.Red);
                     result = false;
@@ -3358,12 +3358,12 @@ namespace VLAN_SET
                     UtilParam.is_working = 0;
                     return false;
                 }
-                byte[] tet_ = new byte[read_len];
-                for (int i = 0; i < tet_.Length; i++)
+                byte[] reply = new byte[read_len];
+                for (int i = 0; i < reply.Length; i++)
                 {
-                    tet_[i] = usb_recv_frame[i];
+                    reply[i] = usb_recv_frame[i];
                 }
-                bytes = tet_;
+                bytes = reply;
                 UtilParam.is_working = 0;
                 return true;
 
