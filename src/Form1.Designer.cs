@@ -435,7 +435,7 @@ namespace VLAN_SET
             this.btn_vlan_set.TabIndex = 0;
             this.btn_vlan_set.Text = "VLAN配置";
             this.btn_vlan_set.UseVisualStyleBackColor = false;
-            this.btn_vlan_set.Click += new System.EventHandler(this.button2_Click);
+            this.btn_vlan_set.Click += new System.EventHandler(this.btn_vlan_set_Click);
             // 
             // btn_open_Isolation_set
             // 

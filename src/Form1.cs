@@ -25,7 +25,7 @@ namespace VLAN_SET
         private Debug_Rec_Show_Frm debug_Rec_Show = null;
         //当前界面的宽度，高度
         float X, Y;
-        Thread rev_by_my;
+        Thread recv_thread;
         Upg_frm upg_Frm = null;
 
         private Isolation_Frm isolation_Frm = null;
@@ -269,8 +269,8 @@ namespace VLAN_SET
             this.DoubleBuffered = true;
             lb_status.Text = "";
             //创建串口接收读取线程
-            rev_by_my = new Thread(new ThreadStart(Thread_usb_recv));
-            rev_by_my.Start();
+            recv_thread = new Thread(new ThreadStart(Thread_usb_recv));
+            recv_thread.Start();
             // init_control_dgv must run before setTag so the 32 generated rows get Tag values too.
             init_control_dgv();
             this.Resize += new EventHandler(Form1_Resize);
@@ -1992,7 +1992,7 @@ namespace VLAN_SET
                 }));
             }
 
-            // rev_by_my is a foreground thread in an endless loop, so the process would stay alive
+            // recv_thread is a foreground thread in an endless loop, so the process would stay alive
             // after the form closes. Kill ends it together with any worker threads.
             System.Diagnostics.Process.GetCurrentProcess().Kill();
         }
@@ -2605,7 +2605,7 @@ namespace VLAN_SET
 
 
 
-        private void button2_Click(object sender, EventArgs e)
+        private void btn_vlan_set_Click(object sender, EventArgs e)
         {
 
         }

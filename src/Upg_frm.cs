@@ -19,8 +19,8 @@ namespace VLAN_SET
         private int count_baud = -1;//用于调整下一个使用的波特率的
         private byte[] binchar;
 
-        private Thread send_d;
-        private Thread rev_by_my;
+        private Thread send_thread;
+        private Thread recv_thread;
 
 
 
@@ -90,8 +90,8 @@ namespace VLAN_SET
                 lb_upg_statu.ForeColor = System.Drawing.Color.Red;
             }
 
-            rev_by_my = new Thread(Thread_usb_recv);
-            rev_by_my.Start();
+            recv_thread = new Thread(Thread_usb_recv);
+            recv_thread.Start();
         }
 
         /// <summary>
@@ -141,17 +141,17 @@ namespace VLAN_SET
 
                 //注册
 
-                if (rev_by_my != null)
+                if (recv_thread != null)
                 {
-                    if (rev_by_my.IsAlive)
+                    if (recv_thread.IsAlive)
                     {
-                        rev_by_my.Abort();
+                        recv_thread.Abort();
                     }
                 }
                 // The old receive thread is aborted before a new one starts, so the two do not
                 // both poll the port.
-                rev_by_my = new Thread(Thread_usb_recv);
-                rev_by_my.Start();
+                recv_thread = new Thread(Thread_usb_recv);
+                recv_thread.Start();
                 
 
                 ser_con = 0;
@@ -454,19 +454,19 @@ namespace VLAN_SET
                     // again for the new one.
                     UtilParam.is_upging = 0;
                    
-                        if (send_d != null)
+                        if (send_thread != null)
                         {
-                            if (send_d.IsAlive)
+                            if (send_thread.IsAlive)
                             {
-                                send_d.Abort();
+                                send_thread.Abort();
                             }
                         }
                         UtilParam.is_upging = 1;
                         // The new thread starts before the image is read. It does nothing while
                         // step is 0xff, as the constructor, stop and browse leave it, until the
                         // image load below sets the UPDATE step.
-                        send_d = new Thread(send_upg_data);
-                        send_d.Start();
+                        send_thread = new Thread(send_upg_data);
+                        send_thread.Start();
 
 
 
@@ -611,11 +611,11 @@ namespace VLAN_SET
 
                 //暂停升级线程
                 UtilParam.is_upging = 0;
-                if (send_d != null)
+                if (send_thread != null)
                 {
-                    if (send_d.IsAlive)
+                    if (send_thread.IsAlive)
                     {
-                        send_d.Abort();
+                        send_thread.Abort();
                     }
                 }
                 // Drops unread replies so the next run does not take them as acknowledgements.
@@ -1356,18 +1356,18 @@ namespace VLAN_SET
            
             try
             {
-                if (send_d != null)
+                if (send_thread != null)
                 {
-                    if (send_d.IsAlive)
+                    if (send_thread.IsAlive)
                     {
-                        send_d.Abort();
+                        send_thread.Abort();
                     }
                 }
-                if (rev_by_my != null)
+                if (recv_thread != null)
                 {
-                    if (rev_by_my.IsAlive)
+                    if (recv_thread.IsAlive)
                     {
-                        rev_by_my.Abort();
+                        recv_thread.Abort();
                     }
                 }
 

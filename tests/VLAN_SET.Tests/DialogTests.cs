@@ -78,7 +78,7 @@ namespace VLAN_SET.Tests
             Open();
             Ui.Click(form, "btn_open_Isolation_set");
             Assert.Equal("连接未打开.", Ui.Status(form));
-            Ui.Get<Thread>(form, "rev_by_my").Abort();
+            Ui.Get<Thread>(form, "recv_thread").Abort();
             form.Dispose();
             UtilParam.is_working = 0;
             Connect("--model", "S2400");

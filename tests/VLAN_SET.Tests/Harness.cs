@@ -201,7 +201,7 @@ namespace VLAN_SET.Tests
             {
                 foreach (Form owned in form.OwnedForms) owned.Dispose();
                 if (UtilParam.serialPort != null && UtilParam.serialPort.IsOpen) UtilParam.serialPort.Close();
-                Ui.Get<Thread>(form, "rev_by_my")?.Abort();
+                Ui.Get<Thread>(form, "recv_thread")?.Abort();
                 form.Dispose();
             }
             sim?.Dispose();
