@@ -10,12 +10,12 @@ namespace VLAN_SET
 {
     public partial class Upg_frm : Form
     {
-        private IList<string> btlist3 = new List<string>();
-        private IList<string> btlist4 = new List<string>();
+        private IList<string> baud_list = new List<string>();
+        private IList<string> baud_list_default = new List<string>();
         private string cm_p_set_t = UtilParam.CUR_PARITY;
         private string cm_databit_set_t = UtilParam.CUR_DATABITS;
         private string cm_stopbit_set_t = UtilParam.CUR_STOPBITS;
-        private int bord_seri = UtilParam.CUR_BAUD;
+        private int baud_rate = UtilParam.CUR_BAUD;
         private int count_baud = -1;//用于调整下一个使用的波特率的
         private byte[] binchar;
 
@@ -53,8 +53,8 @@ namespace VLAN_SET
 
         /// <summary>
         /// Copies the saved port settings into the controls and parks step at 255 (0xff) so the
-        /// send loop does nothing. It lists the fallback rates 9600 then 115200, and btlist4 keeps
-        /// a copy that btn_upg_Click appends again. The receive thread starts at once but idles
+        /// send loop does nothing. It lists the fallback rates 9600 then 115200, and
+        /// baud_list_default keeps a copy that btn_upg_Click appends again. The receive thread starts at once but idles
         /// until an upgrade sets UtilParam.is_upging.
         /// </summary>
         public Upg_frm(Form1 form1)
@@ -73,13 +73,13 @@ namespace VLAN_SET
                 step = 255;
 
                 UtilParam.CUR_BAUD = 9600;
-                btlist3.Add("" + UtilParam.CUR_BAUD);
-                btlist3.Add("" + 115200);
+                baud_list.Add("" + UtilParam.CUR_BAUD);
+                baud_list.Add("" + 115200);
                
                
-                foreach (string temp in btlist3)
+                foreach (string temp in baud_list)
                 {
-                    btlist4.Add(temp);
+                    baud_list_default.Add(temp);
                 }
 
                 txt_file.Text = UtilParam.upg_file_url;
@@ -109,7 +109,7 @@ namespace VLAN_SET
             {
                 //连接
                 UtilParam.serialPort.PortName = UtilParam.CUR_UART;
-                UtilParam.serialPort.BaudRate = bord_seri;
+                UtilParam.serialPort.BaudRate = baud_rate;
                 if (cm_p_set_t.Equals("NONE"))
                 {
                     UtilParam.serialPort.Parity = Parity.None;
@@ -290,7 +290,7 @@ namespace VLAN_SET
                 if (len == 0)
                     return;
                
-                Console.WriteLine("length>>>>" + len + ">>>bord:" + bord_seri);
+                Console.WriteLine("length>>>>" + len + ">>>bord:" + baud_rate);
 
                 if (len == 23)
                 {
@@ -404,14 +404,14 @@ namespace VLAN_SET
                 UtilParam.baud_upg = bd_t;
                 int hk_dtime_t = Convert.ToInt32(txt_hank_dtime.Text);
                 UtilParam.hank_dtime = hk_dtime_t;
-                // The first handshake attempt goes out at 9600 whatever bord_seri holds. bord_seri
+                // The first handshake attempt goes out at 9600 whatever baud_rate holds. baud_rate
                 // reaches the port only after the first failed attempt.
                 UtilParam.serialPort.BaudRate = 9600;
-                // Each click appends btlist4's entries again, so btlist3 grows by two per click.
-                // Its entries still alternate between 9600 and 115200.
-                foreach (string temp in btlist4)
+                // Each click appends baud_list_default's entries again, so baud_list grows by two
+                // per click. Its entries still alternate between 9600 and 115200.
+                foreach (string temp in baud_list_default)
                 {
-                    btlist3.Add(temp);
+                    baud_list.Add(temp);
                 }
 
                 cm_p_set_t = cm_p_set.Text;
@@ -419,12 +419,12 @@ namespace VLAN_SET
                 cm_stopbit_set_t = cm_stopbit_set.Text;
                 UtilParam.CUR_UART = cm_serialport.Text;
 
-                // count_baud and bord_seri are seeded only on the first click, at the last list
+                // count_baud and baud_rate are seeded only on the first click, at the last list
                 // entry. Later clicks carry on the rotation from where it stopped.
                 if (count_baud == -1)
                 {
-                    bord_seri = int.Parse(btlist3[btlist3.Count - 1]);
-                    count_baud = btlist3.Count - 1;
+                    baud_rate = int.Parse(baud_list[baud_list.Count - 1]);
+                    count_baud = baud_list.Count - 1;
                 }
 
                 lb_upg_statu.ForeColor = System.Drawing.Color.Blue;
@@ -797,7 +797,7 @@ namespace VLAN_SET
                                     count_baud--;
                                     if (count_baud < 0)
                                     {
-                                        count_baud = btlist3.Count - 1;
+                                        count_baud = baud_list.Count - 1;
                                     }
                                     try_baud_cnt = 0;
                                 }
@@ -805,8 +805,8 @@ namespace VLAN_SET
                                 {
                                     try_baud_cnt++;
                                 }
-                                bord_seri = int.Parse(btlist3[count_baud]);
-                                UtilParam.serialPort.BaudRate = bord_seri;
+                                baud_rate = int.Parse(baud_list[count_baud]);
+                                UtilParam.serialPort.BaudRate = baud_rate;
                                 break;
                             }
                             try_baud_cnt = 0;
@@ -848,8 +848,8 @@ namespace VLAN_SET
                             {
                                 // The handshake frame goes out at baud_upg with 8 data bits, no
                                 // parity and one stop bit, whatever the UPDATE step last used.
-                                bord_seri = UtilParam.baud_upg;
-                                UtilParam.serialPort.BaudRate = bord_seri;
+                                baud_rate = UtilParam.baud_upg;
+                                UtilParam.serialPort.BaudRate = baud_rate;
                                 UtilParam.serialPort.StopBits = StopBits.One;
                                 UtilParam.serialPort.Parity = Parity.None;
                                 UtilParam.serialPort.DataBits = 8;
