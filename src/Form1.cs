@@ -3144,8 +3144,8 @@ namespace VLAN_SET
 
         private void tsm_about_Click(object sender, EventArgs e)
         {
-            Abort_Frm abort_Frm = new Abort_Frm(this);
-            abort_Frm.ShowDialog();
+            About_Frm about_Frm = new About_Frm(this);
+            about_Frm.ShowDialog();
         }
 
         private void lb_status_Click(object sender, EventArgs e)

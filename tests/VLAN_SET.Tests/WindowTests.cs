@@ -74,7 +74,7 @@ namespace VLAN_SET.Tests
         {
             Open();
             string shown = null;
-            Ui.DuringModal(f => f is Abort_Frm, f => new Func<bool>[] { () => { shown = Ui.Get<Label>(f, "lb_title").Text; Ui.Click(f, "btn_ok"); return true; } });
+            Ui.DuringModal(f => f is About_Frm, f => new Func<bool>[] { () => { shown = Ui.Get<Label>(f, "lb_title").Text; Ui.Click(f, "btn_ok"); return true; } });
             Ui.Click(Ui.Get<ToolStripMenuItem>(form, "tsm_about"));
             Assert.Equal(form.Text, shown);
             Assert.EndsWith(UtilParam.VER, shown);

@@ -6,12 +6,12 @@ namespace VLAN_SET.Frm
     /// <summary>
     /// 关于
     /// </summary>
-    public class Abort_Frm : Form
+    public class About_Frm : Form
     {
         private Label lb_title;
         private Button btn_ok;
 
-        public Abort_Frm(Form1 form_parent)
+        public About_Frm(Form1 form_parent)
         {
             this.Text = "关于";
             this.ClientSize = new Size(360, 130);
