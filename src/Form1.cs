@@ -172,7 +172,6 @@ namespace VLAN_SET
                 // When no file exists an empty one is created, so the reader below has one to
                 // open. An empty file leaves syscfg_str empty.
                 FileStream fs1 = new FileStream(cfg_file_url, FileMode.Create, FileAccess.Write);
-                StreamWriter sw = new StreamWriter(fs1);
                 fs1.Flush();
                 fs1.Close();
             }
@@ -190,7 +189,6 @@ namespace VLAN_SET
                     // Each line is split at its first colon, so a value may itself contain colons.
                     // A line without a colon, or a repeated key, throws and ends reading there;
                     // keys already added are kept.
-                    string name = syscfg_str.Substring(0, syscfg_str.IndexOf(":"));
                     strDic.Add(syscfg_str.Substring(0, syscfg_str.IndexOf(":")), syscfg_str.Substring(syscfg_str.IndexOf(":") + 1, syscfg_str.Length - syscfg_str.IndexOf(":") - 1));
                 }
             }
@@ -1233,7 +1231,7 @@ namespace VLAN_SET
                     Info_Set_arr[port_index].vlan_id[i] = usb_recv_frame[5 + rec_index++];
                 }
                 // PVID is big-endian: bytes 0x01 0x2C give 300.
-                vlan_id = (ushort)((Info_Set_arr[port_index].vlan_id[0] << 8) + Info_Set_arr[port_index].vlan_id[1]);
+                vlan_id = (Info_Set_arr[port_index].vlan_id[0] << 8) + Info_Set_arr[port_index].vlan_id[1];
                 if (vlan_id > 65535)
                 {
                     write_lb_status_delegate("Vlan Id 超出范围.", System.Drawing.Color.Red);
@@ -1253,7 +1251,7 @@ namespace VLAN_SET
                 {
                     Info_Set_arr[port_index].vlan_untag[i] = usb_recv_frame[5 + rec_index++];
                 }
-                vlanuntag = (ushort)((Info_Set_arr[port_index].vlan_untag[0] << 8) + Info_Set_arr[port_index].vlan_untag[1]);
+                vlanuntag = (Info_Set_arr[port_index].vlan_untag[0] << 8) + Info_Set_arr[port_index].vlan_untag[1];
                 if (vlanuntag > 65535)
                 {
                     write_lb_status_delegate("Vlan untag 超出范围.", System.Drawing.Color.Red);
@@ -1598,7 +1596,7 @@ namespace VLAN_SET
                 // Both counts are single bytes, so the rounded ratio reaches exactly 1 only when
                 // current equals total (254 of 255 rounds to 0.996). A zero total gives NaN or
                 // Infinity rather than an exception, and never 1.
-                double progress_ = (double)current / (double)total;
+                double progress_ = (double)current / total;
                 progress_ = Math.Round(progress_, 3);
                 this.Invoke(new EventHandler(delegate
                 {
@@ -2627,20 +2625,20 @@ namespace VLAN_SET
             {
                 //panel
                 VLAN_SET.control.MyPanel p_temp = new VLAN_SET.control.MyPanel();
-                ((Panel)p_temp).Location = new System.Drawing.Point(3, 33 + 30 * i);
-                ((Panel)p_temp).Size = new System.Drawing.Size(741, 33);
-                ((Panel)p_temp).Size = new System.Drawing.Size(917, 33);
+                p_temp.Location = new System.Drawing.Point(3, 33 + 30 * i);
+                p_temp.Size = new System.Drawing.Size(741, 33);
+                p_temp.Size = new System.Drawing.Size(917, 33);
                 // Rows are stacked 30 pixels apart from y = 33, so CH4 (i = 3) sits at y = 123.
                 // The second Size call replaces the first.
                 p_temp.BorderColor = System.Drawing.Color.LightGray;
-                panels_arr[i] = (Panel)p_temp;
+                panels_arr[i] = p_temp;
 
                 //label port
                 Label lb_temp = new Label();
                 lb_temp.Text = "CH" + (i + 1) + "";
                 lb_temp.Size = new System.Drawing.Size(40, 17);
                 lb_temp.Location = new System.Drawing.Point(15, 8);
-                ((Panel)p_temp).Controls.Add(lb_temp);
+                p_temp.Controls.Add(lb_temp);
 
                 //comboBox_mode
                 ComboBox comboBox_mode_temp = new ComboBox();
@@ -2651,7 +2649,7 @@ namespace VLAN_SET
                 comboBox_mode_temp.Name = "vlan_mode_" + (i);
                 comboBox_mode_temp.SelectedIndex = 0;
                 comboBox_mode_temp.Cursor = System.Windows.Forms.Cursors.Hand;
-                ((Panel)p_temp).Controls.Add(comboBox_mode_temp);
+                p_temp.Controls.Add(comboBox_mode_temp);
                 vlanMode_comboBoxes_arr[i] = comboBox_mode_temp;
                 //TextBox textBox_pvid
                 TextBox textBox_pvid_temp = new TextBox();
@@ -2659,13 +2657,13 @@ namespace VLAN_SET
                 textBox_pvid_temp.Size = new System.Drawing.Size(68, 23);
                 textBox_pvid_temp.Name = "pvid_" + (i);
                 textBox_pvid_temp.Cursor = System.Windows.Forms.Cursors.Hand;
-                ((Panel)p_temp).Controls.Add(textBox_pvid_temp);
+                p_temp.Controls.Add(textBox_pvid_temp);
                 pvid_textBoxes_arr[i] = textBox_pvid_temp;
                 TextBox textBox_vlan_untag_temp = new TextBox();
                 textBox_vlan_untag_temp.Location = new System.Drawing.Point(349, 4);
                 textBox_vlan_untag_temp.Size = new System.Drawing.Size(68, 23);
                 textBox_vlan_untag_temp.Cursor = System.Windows.Forms.Cursors.Hand;
-                ((Panel)p_temp).Controls.Add(textBox_vlan_untag_temp);
+                p_temp.Controls.Add(textBox_vlan_untag_temp);
                 // The untag box has no Name and is reached only through vlan_untag_textBoxes_arr.
                 // pvid_TextChanged keeps it equal to the PVID.
                 vlan_untag_textBoxes_arr[i] = textBox_vlan_untag_temp;
@@ -2673,7 +2671,7 @@ namespace VLAN_SET
                 textBox_vlantag_temp.Location = new System.Drawing.Point(490, 4);
                 textBox_vlantag_temp.Size = new System.Drawing.Size(219, 23);
                 textBox_vlantag_temp.Cursor = System.Windows.Forms.Cursors.Hand;
-                ((Panel)p_temp).Controls.Add(textBox_vlantag_temp);
+                p_temp.Controls.Add(textBox_vlantag_temp);
                 vlan_tag_textBoxes_arr[i] = textBox_vlantag_temp;
                 Button button_temp = new Button();
                 button_temp.Name = "btn_iso_" + (i);
@@ -2682,7 +2680,7 @@ namespace VLAN_SET
                 button_temp.Cursor = System.Windows.Forms.Cursors.Hand;
                 button_temp.BackColor = System.Drawing.Color.FromArgb(220, 220, 220);
                 button_temp.Click += Button_iso_temp_Click;
-                ((Panel)p_temp).Controls.Add(button_temp);
+                p_temp.Controls.Add(button_temp);
                 buttons_iso[i] = button_temp;
                 // The isolation button is created hidden, and get_set_info_m hides it again after
                 // each read.
@@ -2695,7 +2693,7 @@ namespace VLAN_SET
                 p_temp_speed_slave.Size = new System.Drawing.Size(140, 23);
                 p_temp_speed_slave.Cursor = System.Windows.Forms.Cursors.Hand;
                 p_temp_speed_slave.Name = "p_speed_slave_" + (i);
-                ((Panel)p_temp).Controls.Add(p_temp_speed_slave);
+                p_temp.Controls.Add(p_temp_speed_slave);
                 p_speed_slave_arr[i] = p_temp_speed_slave;
                 p_speed_slave_arr[i].Visible = false;
 
@@ -2729,8 +2727,8 @@ namespace VLAN_SET
                 p_temp_speed_slave.Controls.Add(btn_speed_slave_set_);
 
 
-                ((Panel)p_temp).Cursor = System.Windows.Forms.Cursors.Hand;
-                p_chart.Controls.Add((Panel)p_temp);
+                p_temp.Cursor = System.Windows.Forms.Cursors.Hand;
+                p_chart.Controls.Add(p_temp);
                 panels_arr[i].Visible = false;
                 comboBox_mode_temp.SelectionChangeCommitted += vlan_mode_SelectionChangeCommitted;
                 comboBox_mode_temp.Click += vlan_mode_click;
@@ -2739,7 +2737,7 @@ namespace VLAN_SET
                 textBox_pvid_temp.KeyPress += Util.Uint32_textBox_KeyPress;
                 textBox_vlantag_temp.KeyPress += Util.Uint32_textBox_space_KeyPress;
                 textBox_vlantag_temp.Click += vlan_tag_click;
-                ((Panel)p_temp).Click += my_panel_Click;
+                p_temp.Click += my_panel_Click;
                 btn_speed_slave_set_.Click += btn_speed_slave_set_Click;
                 p_temp_speed_slave.Click += panel_Click;
                 lb_speed_.Click += lb_speed_Click;
@@ -2909,8 +2907,7 @@ namespace VLAN_SET
             {
                 panels_arr[i].BackColor = System.Drawing.Color.White;
             }
-            Panel p_ = panels_arr[i_temp];
-            p_.BackColor = System.Drawing.Color.FromArgb(234, 234, 234);
+            panels_arr[i_temp].BackColor = System.Drawing.Color.FromArgb(234, 234, 234);
 
         }
 
@@ -2922,8 +2919,7 @@ namespace VLAN_SET
             {
                 panels_arr[i].BackColor = System.Drawing.Color.White;
             }
-            Panel p_ = panels_arr[i_temp];
-            p_.BackColor = System.Drawing.Color.FromArgb(234, 234, 234);
+            panels_arr[i_temp].BackColor = System.Drawing.Color.FromArgb(234, 234, 234);
 
         }
 
@@ -2935,8 +2931,7 @@ namespace VLAN_SET
             {
                 panels_arr[i].BackColor = System.Drawing.Color.White;
             }
-            Panel p_ = panels_arr[i_temp];
-            p_.BackColor = System.Drawing.Color.FromArgb(234, 234, 234);
+            panels_arr[i_temp].BackColor = System.Drawing.Color.FromArgb(234, 234, 234);
 
         }
 
@@ -2950,9 +2945,7 @@ namespace VLAN_SET
         public void pvid_TextChanged(object sender, EventArgs e)
         {
             TextBox tb_temp = (TextBox)sender;
-            string str2 = tb_temp.Name;
-            string str3 = str2.Substring(str2.LastIndexOf("_") + 1);
-            int index_ = int.Parse(str3);
+            int index_ = int.Parse(tb_temp.Name.Substring(tb_temp.Name.LastIndexOf("_") + 1));
 
             vlan_untag_textBoxes_arr[index_].Text = tb_temp.Text;
 
@@ -2965,9 +2958,7 @@ namespace VLAN_SET
         public void vlan_mode_SelectionChangeCommitted(object sender, EventArgs e)
         {
             ComboBox tb_temp = (ComboBox)sender;
-            string str2 = tb_temp.Name;
-            string str3 = str2.Substring(str2.LastIndexOf("_") + 1);
-            int index_ = int.Parse(str3);
+            int index_ = int.Parse(tb_temp.Name.Substring(tb_temp.Name.LastIndexOf("_") + 1));
             vlan_untag_textBoxes_arr[index_].Enabled = false;
             vlan_tag_textBoxes_arr[index_].Enabled = true;
             if (tb_temp.SelectedIndex == 0)
@@ -3214,9 +3205,7 @@ namespace VLAN_SET
 
 
                 Button temp_p_ = (Button)sender;
-                int i_temp = -1;
-
-                i_temp = (Convert.ToInt32(temp_p_.Name.Replace("btn_iso_", "")));
+                int i_temp = Convert.ToInt32(temp_p_.Name.Replace("btn_iso_", ""));
 
                 // Closes any isolation window already open, so only one is shown at a time.
                 if (isolation_Frm != null)
