@@ -233,7 +233,7 @@ namespace VLAN_SET
                                 if (temp[3] != step && step != 25)
                                 {
                                     recv_len = usb_recv_len;
-                                    recv_flag = (byte)0x00;
+                                    recv_flag = 0x00;
                                     continue;
                                 }
                                 if (step == STEP_CFG_A_CMD_FIRMWARE)
@@ -246,14 +246,14 @@ namespace VLAN_SET
                                     if (!(temp[4] == (byte)(firm_cur_num + 0x01) && temp[5] == (byte)((firm_cur_num + 0x01) >> 8)))
                                     {
                                         recv_len = usb_recv_len;
-                                        recv_flag = (byte)0x00;
+                                        recv_flag = 0x00;
                                         continue;
                                     }
 
                                 }
 
                                 recv_len = usb_recv_len;
-                                recv_flag = (byte)0x01;
+                                recv_flag = 0x01;
                             }
                         }
                         else
@@ -302,7 +302,7 @@ namespace VLAN_SET
                     }
 
                     recv_len = len;
-                    recv_flag = (byte)0x01;
+                    recv_flag = 0x01;
                 }
                 else
                 {
@@ -398,12 +398,9 @@ namespace VLAN_SET
                 txt_focus.Select();
                 txt_focus.Focus();
 
-                int pack_size_t = Convert.ToInt32(txt_page_size.Text);
-                UtilParam.package_size = pack_size_t;
-                int bd_t = Convert.ToInt32(txt_baudupg.Text);
-                UtilParam.baud_upg = bd_t;
-                int hk_dtime_t = Convert.ToInt32(txt_hank_dtime.Text);
-                UtilParam.hank_dtime = hk_dtime_t;
+                UtilParam.package_size = Convert.ToInt32(txt_page_size.Text);
+                UtilParam.baud_upg = Convert.ToInt32(txt_baudupg.Text);
+                UtilParam.hank_dtime = Convert.ToInt32(txt_hank_dtime.Text);
                 // The first handshake attempt goes out at 9600 whatever baud_rate holds. baud_rate
                 // reaches the port only after the first failed attempt.
                 UtilParam.serialPort.BaudRate = 9600;
@@ -485,7 +482,7 @@ namespace VLAN_SET
                         step = STEP_CFG_A_UPDATE;
 
                         // Packet count rounded up: 1000 bytes / 128 = 7.8125, which gives 8.
-                        progressBar_upg.Maximum = (int)Math.Ceiling((float)((float)binchar.Length / (float)UtilParam.package_size));
+                        progressBar_upg.Maximum = (int)Math.Ceiling((float)binchar.Length / UtilParam.package_size);
 
                         // firm_sum is a plain int sum and is not wrapped to a byte like SUM_Check:
                         // bytes 0xFF and 0x02 give 0x101 here and 0x01 there. It must equal the
@@ -554,7 +551,7 @@ namespace VLAN_SET
                         binchar = bw.ReadBytes(length); //获得文件二进制码
                         bw.Close(); //关闭当前流，并释放文件
 
-                        progressBar_upg.Maximum = (int)Math.Ceiling((float)((float)binchar.Length / (float)UtilParam.package_size));
+                        progressBar_upg.Maximum = (int)Math.Ceiling((float)binchar.Length / UtilParam.package_size);
 
                         firm_sum = 0;
                         for (int i = 0; i < binchar.Length; i++)
@@ -932,19 +929,19 @@ namespace VLAN_SET
                                 // Copies package_size bytes starting at firm_cur_num *
                                 // package_size. With 128-byte packets, packet 2 covers bytes
                                 // 256-383.
-                                send_data[6 + i] = (byte)(binchar[firm_cur_num * (int)UtilParam.package_size + i]);
+                                send_data[6 + i] = binchar[firm_cur_num * UtilParam.package_size + i];
                             }
                             // Firmware frame layout with 128-byte packets: bytes 0-1 header, 2 op,
                             // 3 step, 4-5 packet number, 6-133 data, 134 the wrapping sum of bytes
                             // 0-133, 135-136 trailer, 137 bytes in all. package_size + 9 has to
                             // fit in send_data's 1024 bytes, so package_size can be at most 1015.
-                            send_data[(int)UtilParam.package_size + 9 - 3] = SUM_Check(send_data, (int)UtilParam.package_size + 9 - 3);
+                            send_data[UtilParam.package_size + 9 - 3] = SUM_Check(send_data, UtilParam.package_size + 9 - 3);
 
-                            send_data[(int)UtilParam.package_size + 9 - 2] = 0x45;
-                            send_data[(int)UtilParam.package_size + 9 - 1] = 0x2E;
+                            send_data[UtilParam.package_size + 9 - 2] = 0x45;
+                            send_data[UtilParam.package_size + 9 - 1] = 0x2E;
 
                             num = 0;
-                            if (Send_Data(send_data, (int)UtilParam.package_size + 9) == 0)
+                            if (Send_Data(send_data, UtilParam.package_size + 9) == 0)
                             {
                                 upg_data_cnt++;   //异常计次
 
@@ -959,7 +956,7 @@ namespace VLAN_SET
                                 // left to the LAST step, which pads. For a 1000-byte image with
                                 // 128-byte packets Maximum is 8: packets 0-6 go out here and
                                 // packet 7 from the LAST step.
-                                if (firm_cur_num >= (int)progressBar_upg.Maximum-1)
+                                if (firm_cur_num >= progressBar_upg.Maximum-1)
                                 {
                                     step = STEP_CFG_A_CMD_LAST_FIRMWARE;
                                 }
@@ -970,8 +967,8 @@ namespace VLAN_SET
                                 this.Invoke(new Action(delegate
                                 {
                                     // Integer division, so 3 of 8 packets shows 37%.
-                                    progressBar_upg.Value = (int)firm_cur_num;
-                                    lb_upg_statu.Text = "升级进度：" + (int)(firm_cur_num * 100 / progressBar_upg.Maximum) + "%";
+                                    progressBar_upg.Value = firm_cur_num;
+                                    lb_upg_statu.Text = "升级进度：" + (firm_cur_num * 100 / progressBar_upg.Maximum) + "%";
                                     lb_upg_statu.ForeColor = System.Drawing.Color.Blue;
                                 }));
                             }
@@ -1007,27 +1004,27 @@ namespace VLAN_SET
                             send_data[4] = (byte)firm_cur_num;
                             send_data[5] = (byte)(firm_cur_num >> 8);
 
-                            for (int i = 0; i < (int)UtilParam.package_size; i++)
+                            for (int i = 0; i < UtilParam.package_size; i++)
                             {
                                 // Bytes past the end of the image are sent as zero. In the
                                 // 1000-byte example packet 7 carries bytes 896-999 followed by 24
                                 // zeros.
-                                if ((firm_cur_num * (int)UtilParam.package_size + i) > (binchar.Length - 1))
+                                if ((firm_cur_num * UtilParam.package_size + i) > (binchar.Length - 1))
                                 {
                                     send_data[6 + i] = 0;
                                 }
                                 else
                                 {
-                                    send_data[6 + i] = (byte)(binchar[firm_cur_num * (int)UtilParam.package_size + i]);
+                                    send_data[6 + i] = binchar[firm_cur_num * UtilParam.package_size + i];
                                 }
 
                             }
-                            send_data[(int)UtilParam.package_size + 9 - 3] = SUM_Check(send_data, (int)UtilParam.package_size + 9 - 3);
+                            send_data[UtilParam.package_size + 9 - 3] = SUM_Check(send_data, UtilParam.package_size + 9 - 3);
 
-                            send_data[(int)UtilParam.package_size + 9 - 2] = 0x45;
-                            send_data[(int)UtilParam.package_size + 9 - 1] = 0x2E;
+                            send_data[UtilParam.package_size + 9 - 2] = 0x45;
+                            send_data[UtilParam.package_size + 9 - 1] = 0x2E;
                             
-                            if (Send_Data(send_data, (int)UtilParam.package_size + 9) == 0)
+                            if (Send_Data(send_data, UtilParam.package_size + 9) == 0)
                             {
                                 upg_data_cnt++;   //异常计次
                                 
@@ -1208,7 +1205,7 @@ namespace VLAN_SET
             }
             // Cleared before writing so that an acknowledgement for an earlier frame cannot end
             // this wait.
-            recv_flag = (byte)0x00;
+            recv_flag = 0x00;
             UtilParam.serialPort.Write(data, 0, len);
             // dtime counts polls of Util.delayUs(1). The handshake steps use hank_dtime, the first
             // firmware packet 1000, and every other frame 200.
@@ -1228,7 +1225,7 @@ namespace VLAN_SET
 
 
             int n = 0;
-            while (recv_flag == (byte)0x00)
+            while (recv_flag == 0x00)
             {
                 n++;
                 if (n >= dtime)
