@@ -206,7 +206,7 @@ namespace VLAN_SET
                                     back_data[i] = temp[i];
                                 }
 
-                                if (step == 25)
+                                if (step == STEP_CFG_A_UPDATE)
                                 {
                                     // The bound of usb_recv_len - 3 keeps i + 3 inside temp.
                                     for (int i = 0; i < usb_recv_len - 3; i++)
@@ -214,7 +214,7 @@ namespace VLAN_SET
                                         // In the UPDATE step the marker (header, then step 0x19)
                                         // may sit anywhere in the burst. Finding it sets is_upg_m
                                         // even when the burst is unframed and dropped just below.
-                                        if (temp[i] == 0x68 && temp[i + 1] == 0x3A && temp[i + 2] == 0x5A && temp[i + 3] == 0x19)
+                                        if (temp[i] == 0x68 && temp[i + 1] == 0x3A && temp[i + 2] == 0x5A && temp[i + 3] == STEP_CFG_A_UPDATE)
                                         {
                                             is_upg_m = true;
                                             break;
@@ -230,7 +230,7 @@ namespace VLAN_SET
                                 // Outside the UPDATE step a reply must echo the current step in
                                 // byte 3. On a mismatch recv_flag stays 0, so the sender waits out
                                 // its time.
-                                if (temp[3] != step && step != 25)
+                                if (temp[3] != step && step != STEP_CFG_A_UPDATE)
                                 {
                                     recv_len = usb_recv_len;
                                     recv_flag = 0x00;
@@ -684,7 +684,7 @@ namespace VLAN_SET
             send_data[1] = 0x3A;
 
             send_data[2] = 0x57;//w
-            send_data[3] = 0x19;//用于配置应答的步骤
+            send_data[3] = STEP_CFG_A_UPDATE;//用于配置应答的步骤
 
             send_data[20] = 0x00;
             send_data[21] = 0x45;
