@@ -262,7 +262,7 @@ namespace VLAN_SET.Frm
                 ref_bytes[4] = 0x01;
             }
      
-            byte bb  = 0x00;
+            byte mask  = 0x00;
             //使能掩码
             for (int i = 0; i < uil_masks.Length; i++)
             {
@@ -270,10 +270,10 @@ namespace VLAN_SET.Frm
                 // step with the "开"/"关" text used by the click handler and the read.
                 if(uil_masks[i].Text.Equals("开"))
                 {
-                    bb = Util.set_bit(bb, i+1, true);
+                    mask = Util.set_bit(mask, i+1, true);
                 }
             }
-            ref_bytes[6 + chl_ * 2] = bb;
+            ref_bytes[6 + chl_ * 2] = mask;
 
             //是否学习
             ref_bytes[7 + chl_ * 2] = 0x00;
@@ -306,19 +306,19 @@ namespace VLAN_SET.Frm
         {
             // One handler serves all eight mask labels. Each click flips the clicked label between
             // on and off.
-            Sunny.UI.UILabel sd = (Sunny.UI.UILabel)sender;
+            Sunny.UI.UILabel mask_label = (Sunny.UI.UILabel)sender;
 
-            if (sd.Text.Equals("开"))
+            if (mask_label.Text.Equals("开"))
             {
-                sd.BackColor = Color.LightGray;
-                sd.ForeColor = Color.Black;
-                sd.Text = "关";
+                mask_label.BackColor = Color.LightGray;
+                mask_label.ForeColor = Color.Black;
+                mask_label.Text = "关";
             }
             else
             { 
-                sd.BackColor = Color.FromArgb(80, 160, 255);
-                sd.ForeColor = Color.White;
-                sd.Text = "开";
+                mask_label.BackColor = Color.FromArgb(80, 160, 255);
+                mask_label.ForeColor = Color.White;
+                mask_label.Text = "开";
             }
         }
 
