@@ -269,8 +269,8 @@ namespace VLAN_SET
             //创建串口接收读取线程
             recv_thread = new Thread(new ThreadStart(Thread_usb_recv));
             recv_thread.Start();
-            // init_control_dgv must run before setTag so the 32 generated rows get Tag values too.
-            init_control_dgv();
+            // init_control_rows must run before setTag so the 32 generated rows get Tag values too.
+            init_control_rows();
             this.Resize += new EventHandler(Form1_Resize);
             //调整大小
             X = this.Width;
@@ -2613,7 +2613,7 @@ namespace VLAN_SET
         /// end of their Name, and the handlers parse it back, so the names and the arrays must keep
         /// the same index. Rows stay hidden until a read shows them.
         /// </summary>
-        public void init_control_dgv()
+        public void init_control_rows()
         {
             vlanMode_comboBoxes_arr = new ComboBox[32];
             pvid_textBoxes_arr = new TextBox[32];
